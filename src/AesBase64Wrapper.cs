@@ -46,9 +46,9 @@ namespace delme
             return DecodeAndDecrypt(tmpAr[1]);
         }
 
-        private static String E = "IV_PLACEHOLDER16";
-        private static String PASSWORD4 = "PASSWORD_PLACEHOLDER";
-        private static String KEY4 = "SALT_PLACEHOLDER";
+        private static String IV = "IV_PLACEHOLDER16";
+        private static String PASSWORD = "PASSWORD_PLACEHOLDER";
+        private static String SALT = "SALT_PLACEHOLDER";
 
 
         private static ICryptoTransform GetCryptoTransform(RijndaelManaged csp, Boolean encrypting)
@@ -56,12 +56,12 @@ namespace delme
             csp.Mode = CipherMode.CBC;
             csp.Padding = PaddingMode.PKCS7;
 
-            var pdb = new Rfc2898DeriveBytes(Encoding.UTF8.GetBytes(PASSWORD4), Encoding.UTF8.GetBytes(KEY4), 96);
+            var pdb = new Rfc2898DeriveBytes(Encoding.UTF8.GetBytes(PASSWORD), Encoding.UTF8.GetBytes(SALT), 96);
 
             var key = pdb.GetBytes(16);
 
             //require AES 128bit Key length 
-            csp.IV = Encoding.UTF8.GetBytes(E);
+            csp.IV = Encoding.UTF8.GetBytes(IV);
             csp.Key = key;
 
             return encrypting ? csp.CreateEncryptor() : csp.CreateDecryptor();
